@@ -235,9 +235,10 @@ namespace IFASCalibrator
                 // The highest cell number is taken as the layer's cell count. Max throws on a
                 // layer with no entries.
                 int cellCount = targetList.Max( p => p.Number);
-                // Layers 0 to 3 are written as tab-separated lines of one row per cell. Any layer
-                // index 4 or above gets a count line with "  1" and one value per line.
-                if (layer < 4)
+                // Layers 0 to 2 are written as tab-separated lines of one row per cell. The fourth
+                // layer (index 3) gets a count line with "  1" and one value per line, as the
+                // constructor reads it.
+                if (layer < 3)
                 {
                     sb.AppendLine(" " + cellCount);
                 }
@@ -252,7 +253,7 @@ namespace IFASCalibrator
                     {
                         // First throws if the cell has no entry with this name.
                         var target = targetList.First(p => p.Number == cellNumber && p.Name == ParameterNames[layer][i]);
-                        if (layer < 4)
+                        if (layer < 3)
                         {
                             string newStr;
                                 // Disabled parameters keep their starting value with ten decimals.
