@@ -303,7 +303,7 @@ namespace IFASCalibrator
             cpc.MpTxtPath = Path.Combine(cpc.IfasEngineWorkFolder, IfasHandler.SimuINFolderName, Constants.MPtxtFileName);
 
             // The app tool does the work of the parameter, model and error scripts itself.
-            string programFolder = AppDomain.CurrentDomain.BaseDirectory;
+            string programFolder = Path.GetDirectoryName(typeof(MainForm).Assembly.Location);
             cpc.ColleoScriptPath = Path.Combine(programFolder, Constants.ColleoScriptsFolder);
             cpc.AppToolScriptPath = Path.Combine(cpc.ColleoScriptPath, Constants.ColleoScriptsFolder + ".exe");
             cpc.MakeParamScriptPath = cpc.AppToolScriptPath;

@@ -105,8 +105,9 @@ namespace IFASCalibrator
         private List<HydroGraphBean> readRvkFiles(int index,int pointindex,ColleoParamClass cpc)
         {
             List<HydroGraphBean> beans = new List<HydroGraphBean>();
-            // Each file in the folder is one run, taken in the order the file system returns them.
-            foreach(string fpath in Directory.GetFiles(cpc.RVKFolder))
+            // Each file in the folder is one run, named by its trial number (its line in the data
+            // file), and taken in that order so that run i pairs with parameter set i.
+            foreach(string fpath in Directory.GetFiles(cpc.RVKFolder).OrderBy(f => Path.GetFileName(f).Length).ThenBy(f => f))
             {
                 
                 string[] lines=File.ReadAllLines(fpath);

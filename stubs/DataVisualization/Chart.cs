@@ -151,8 +151,9 @@ namespace System.Windows.Forms.DataVisualization.Charting
         internal ChartArea Area;
         internal bool Vertical;
         internal bool Secondary;
-        // Pixel span of the axis in the last layout: the value Minimum sits at Start, Maximum at End.
+        // The last layout: the value Low sits at pixel Start, High at End.
         internal float Start, End;
+        internal double Low, High;
 
         public string Title { get; set; } = "";
         public double Interval { get; set; }
@@ -190,12 +191,17 @@ namespace System.Windows.Forms.DataVisualization.Charting
             return Tuple.Create(min, max);
         }
 
-        internal float ValueToPixel(double value)
+        public double ValueToPixelPosition(double value)
         {
-            double min = Minimum, max = Maximum;
-            double share = max == min ? 0 : (value - min) / (max - min);
+            Area.Chart.LayoutAreas();
+            return Pixel(value);
+        }
+
+        internal double Pixel(double value)
+        {
+            double share = High == Low ? 0 : (value - Low) / (High - Low);
             if (IsReversed) share = 1 - share;
-            return (float)(Start + share * (End - Start));
+            return Start + share * (End - Start);
         }
 
         public double PixelPositionToValue(double position)
@@ -203,7 +209,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
             Area.Chart.LayoutAreas();
             double share = End == Start ? 0 : (position - Start) / (End - Start);
             if (IsReversed) share = 1 - share;
-            return Minimum + share * (Maximum - Minimum);
+            return Low + share * (High - Low);
         }
 
         internal string Label(double value, bool dates)
@@ -431,13 +437,18 @@ namespace System.Windows.Forms.DataVisualization.Charting
                     axis.Start = plot.Bottom;
                     axis.End = plot.Top;
                 }
+                foreach (Axis axis in new[] { area.AxisX, area.AxisY, area.AxisY2 })
+                {
+                    axis.Low = axis.Minimum;
+                    axis.High = axis.Maximum;
+                }
             }
         }
 
         private PointF[] Pixels(ChartArea area, Series series)
         {
             Axis y = series.YAxisType == AxisType.Secondary ? area.AxisY2 : area.AxisY;
-            return series.Points.Select(p => new PointF(area.AxisX.ValueToPixel(p.XValue), y.ValueToPixel(p.YValues[0]))).ToArray();
+            return series.Points.Select(p => new PointF((float)area.AxisX.Pixel(p.XValue), (float)y.Pixel(p.YValues[0]))).ToArray();
         }
 
         private void Draw(Graphics graphics, Size size)
@@ -495,7 +506,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
                 if (axis.MajorGrid.LineDashStyle == ChartDashStyle.Dot) grid.DashStyle = System.Drawing.Drawing2D.DashStyle.Dot;
                 foreach (Tuple<double, string> label in labels)
                 {
-                    float p = axis.ValueToPixel(label.Item1);
+                    float p = (float)axis.Pixel(label.Item1);
                     SizeF textSize = graphics.MeasureString(label.Item2, font);
                     if (!axis.Vertical)
                     {
@@ -511,7 +522,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
                 }
             }
             if (axis.Vertical)
-                graphics.DrawString(axis.Title, font, Brushes.Black, axis.Secondary ? plot.Right + 40 : 2, plot.Top - 12 + (axis.Secondary ? plot.Height + 12 : 0));
+                graphics.DrawString(axis.Title, font, Brushes.Black, axis.Secondary ? plot.Right + 60 - graphics.MeasureString(axis.Title, font).Width : 2, plot.Top - 14);
             else
                 graphics.DrawString(axis.Title, font, Brushes.Black, plot.Left + (plot.Width - graphics.MeasureString(axis.Title, font).Width) / 2, plot.Bottom + 16);
         }
@@ -538,7 +549,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
                         break;
                     case SeriesChartType.Column:
                         Axis y = series.YAxisType == AxisType.Secondary ? area.AxisY2 : area.AxisY;
-                        float baseline = y.ValueToPixel(Math.Max(y.Minimum, 0));
+                        float baseline = (float)y.Pixel(Math.Max(y.Minimum, 0));
                         float width = Math.Max(area.PlotArea.Width / (float)pixels.Length * 0.8f, 1);
                         foreach (PointF p in pixels)
                             graphics.FillRectangle(brush, p.X - width / 2, Math.Min(p.Y, baseline), width, Math.Abs(baseline - p.Y));
