@@ -15,8 +15,8 @@ namespace ColleoApi
 {
     public class Optimizer
     {
-        public static readonly string[] Solvers = { "GA" };
-        public static readonly string[] Methods = { "BLX", "Uniform" };
+        private static readonly string[] Solvers = { "GA" };
+        private static readonly string[] Methods = { "BLX", "Uniform" };
 
         private readonly Dictionary<string, string> conditions = new Dictionary<string, string>();
         private readonly Random random = new Random();
