@@ -73,6 +73,7 @@ namespace IFASCalibrator
             for (int index = 0; index < dataTableHeader.Length; index++) {
                 dcs[index] = new DataColumn(dataTableHeader[index]);
             }
+            dcs[2].DataType = typeof(bool);
             dt.Columns.AddRange(dcs);
 
             foreach (IfasParameterBaseClass.ParameterBean bean in data) {
@@ -413,21 +414,23 @@ namespace IFASCalibrator
         }
 
         /// <summary>
-        /// Replaces the Enable cell, and the Log Scale cell where that option exists, with checkbox
-        /// cells that keep the current value, then colours rows by the parity of "No.". Because the
-        /// cells are new each time, running this again also drops any per-cell highlight.
+        /// Makes the Enable cell, and the Log Scale cell where that option exists, checkbox cells
+        /// that keep the current value, then colours rows by the parity of "No.". A cell that is a
+        /// checkbox cell already is kept, so running this again leaves the row's cells in place.
         /// </summary>
         private void chageGridStyle(DataGridView dgv) {
             for (int i = 0; i < dgv.Rows.Count; i++) {
                 bool Enable = Convert.ToBoolean(dgv.Rows[i].Cells[2].Value);
                 
-                dgv.Rows[i].Cells[2] = new DataGridViewCheckBoxCell();
+                if (!(dgv.Rows[i].Cells[2] is DataGridViewCheckBoxCell))
+                    dgv.Rows[i].Cells[2] = new DataGridViewCheckBoxCell();
                 dgv.Rows[i].Cells[2].ValueType = typeof(bool);
                 dgv.Rows[i].Cells[2].Value = Enable;
 
                 if ((Boolean)Calibration.Default[(string)dgv.Rows[i].Cells[1].Value + "_Log_Scale"]) {
                     bool IsLogScale = Convert.ToBoolean(dgv.Rows[i].Cells[3].Value);
-                    dgv.Rows[i].Cells[3] = new DataGridViewCheckBoxCell();
+                    if (!(dgv.Rows[i].Cells[3] is DataGridViewCheckBoxCell))
+                        dgv.Rows[i].Cells[3] = new DataGridViewCheckBoxCell();
                     dgv.Rows[i].Cells[3].ValueType = typeof(bool);
                     dgv.Rows[i].Cells[3].Value = IsLogScale;
                 } else {

@@ -20,11 +20,16 @@ namespace IFASCalibrator.Tests
             Assert.Equal(20, Ui.Find<DataGridView>(psf, "gridParamRiver").Rows.Count);
             // SKF of cell 1: enabled with its default range, the initial value from MP.txt.
             Assert.Equal("SKF", surface.Rows[0].Cells[1].Value);
-            Assert.True(System.Convert.ToBoolean(surface.Rows[0].Cells[2].Value));
+            Assert.Equal((object)true, surface.Rows[0].Cells[2].Value);
             Assert.Equal(0.001m, decimal.Parse(surface.Rows[0].Cells[4].Value.ToString()));
             Assert.Equal(0.1m, decimal.Parse(surface.Rows[0].Cells[5].Value.ToString()));
             Assert.Equal(0.01m, decimal.Parse(surface.Rows[0].Cells[6].Value.ToString()));
             Assert.Empty(Ui.Messages);
+
+            // Unticking SKF of cell 2 leaves it out.
+            Ui.Do(() => surface.Rows[7].Cells[2].Value = false);
+            Assert.Equal("SKF", psf.Parameters.Parameters["Surface"][7].Name);
+            Assert.False(psf.Parameters.Parameters["Surface"][7].Enable);
 
             // Min above the initial value: the row check and the OK check both refuse it.
             Ui.Do(() => surface.Rows[0].Cells[4].Value = "0.05");
@@ -33,6 +38,7 @@ namespace IFASCalibrator.Tests
             Ui.Do(() => Ui.Find<Button>(psf, "buttonOK").PerformClick());
             Assert.Contains(Resources.ParameterSetting_ValueError, Ui.Messages);
             Assert.True(psf.Visible);
+            Assert.IsNotType<DataGridViewCheckBoxCell>(surface.Rows[0].Cells[4]);
 
             // ParamImage shows the parameter picture.
             Forms.ParameterPic picture = Ui.Do(() => { Ui.Find<Button>(psf, "button1").PerformClick(); return Ui.OpenForm<Forms.ParameterPic>(); });
