@@ -124,6 +124,24 @@ namespace IFASCalibrator.Tests
         }
 
         [Fact]
+        public void GridReaderSplitsOnAnySeparatorAndBasinReaderMapsRiversToTheirCells()
+        {
+            string asc = Path.GetTempFileName();
+            File.WriteAllLines(asc, new[] { "ncols 3", "nrows 2", "xllcorner 0", "yllcorner 0", "cellsize 1", "NODATA_value -9999", "1\t2 | 3", " 4   5|6" });
+            int[,] grid = IfasHandler.ReadAsc(asc);
+            Assert.Equal(new[] { 1, 3, 4, 6 }, new[] { grid[0, 0], grid[2, 0], grid[0, 1], grid[2, 1] });
+
+            string basin = Path.GetTempFileName();
+            File.WriteAllLines(basin, new[] { "n,cellid,riverid,rgd", "1,10,1,1", "2,11,1,2", "3,20,2,1" });
+            Dictionary<int, Dictionary<int, int>> rivers = IfasHandler.ReadBasinald(basin);
+            Assert.Equal(new[] { 1, 2 }, rivers.Keys);
+            Assert.Equal(new[] { 10, 11, 20 }, new[] { rivers[1][1], rivers[1][2], rivers[2][1] });
+            // A second cell with rgd 2 on river 1.
+            File.AppendAllLines(basin, new[] { "4,12,1,2" });
+            Assert.Throws<ArgumentException>(() => IfasHandler.ReadBasinald(basin));
+        }
+
+        [Fact]
         public void UpstreamRainAveragesEveryCellDrainingToTheTargetButItself()
         {
             string project = Ui.CopySampleProject();
