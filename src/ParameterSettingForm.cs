@@ -174,19 +174,26 @@ namespace IFASCalibrator
 
             DataTable tmpDataTable = (DataTable)dgv.DataSource;
 
-            // Every cell of the row is parsed again, not only the edited one, so a non-numeric
-            // Min, Max or Initial Value throws here and the bean keeps the fields set before the
-            // failing line.
-            data[e.RowIndex].Enable = Boolean.Parse(tmpDataTable.Rows[e.RowIndex][2].ToString());
-            // When the parameter's "_Log_Scale" setting is false, the Log Scale cell holds null,
-            // so the value is forced to false instead of being parsed.
-            if ((Boolean)Calibration.Default[(string)data[e.RowIndex].Name + "_Log_Scale"])
-                data[e.RowIndex].LogScale = Boolean.Parse(tmpDataTable.Rows[e.RowIndex][3].ToString());
-            else
-                data[e.RowIndex].LogScale = false;
-            data[e.RowIndex].MinValue = decimal.Parse(tmpDataTable.Rows[e.RowIndex][4].ToString());
-            data[e.RowIndex].MaxValue = decimal.Parse(tmpDataTable.Rows[e.RowIndex][5].ToString());
-            data[e.RowIndex].InitValue = decimal.Parse(tmpDataTable.Rows[e.RowIndex][6].ToString());
+            // Every cell of the row is parsed again, not only the edited one. A non-numeric Min,
+            // Max or Initial Value is reported and the row is left unchecked; the bean keeps the
+            // fields set before the failing line, and OK refuses the grid until it is a number.
+            try {
+                data[e.RowIndex].Enable = Boolean.Parse(tmpDataTable.Rows[e.RowIndex][2].ToString());
+                // When the parameter's "_Log_Scale" setting is false, the Log Scale cell holds null,
+                // so the value is forced to false instead of being parsed.
+                if ((Boolean)Calibration.Default[(string)data[e.RowIndex].Name + "_Log_Scale"])
+                    data[e.RowIndex].LogScale = Boolean.Parse(tmpDataTable.Rows[e.RowIndex][3].ToString());
+                else
+                    data[e.RowIndex].LogScale = false;
+                data[e.RowIndex].MinValue = decimal.Parse(tmpDataTable.Rows[e.RowIndex][4].ToString());
+                data[e.RowIndex].MaxValue = decimal.Parse(tmpDataTable.Rows[e.RowIndex][5].ToString());
+                data[e.RowIndex].InitValue = decimal.Parse(tmpDataTable.Rows[e.RowIndex][6].ToString());
+            }
+            catch (FormatException ex) {
+                MessageBox.Show(ex.Message);
+                logger.Fatal(ex, "ParameterSettingForm cellValueChanged");
+                return;
+            }
 
             // An enabled row is first reset to editable and white, so highlights from an earlier
             // check are cleared before the checks below colour cells again.

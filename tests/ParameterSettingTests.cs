@@ -45,6 +45,10 @@ namespace IFASCalibrator.Tests
             Assert.NotNull(Ui.Find<PictureBox>(picture, "pictureBox1").Image);
             Ui.Do(() => picture.Close());
 
+            // A value that is not a number: said, and the bean keeps its last number.
+            Ui.Do(() => surface.Rows[0].Cells[4].Value = "abc");
+            Assert.Contains(Ui.Messages, m => m.Contains("format"));
+            Assert.Equal(0.05m, psf.Parameters.Parameters["Surface"][0].MinValue);
             Ui.Do(() => surface.Rows[0].Cells[4].Value = "0.005");
             Ui.Do(() => Ui.Find<Button>(psf, "buttonOK").PerformClick());
             Assert.Equal(DialogResult.OK, psf.DialogResult);
