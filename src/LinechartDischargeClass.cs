@@ -276,9 +276,9 @@ namespace IFASCalibrator
                 DefaultAxisYMax = goodYMaxValue;
                 DefaultAxisYMin = 0;
 
-                // With no rain, or rain always zero, the rain axis would get a zero span, so 10 is
+                // With no rain read, or rain always zero, the rain axis would get no span, so 10 is
                 // used instead, giving a maximum of 20.
-                if (maxValue3 == 0)
+                if (maxValue3 <= 0)
                 {
                     maxValue3 = 10;
                 }
@@ -291,12 +291,13 @@ namespace IFASCalibrator
             //LineChartのプロパティを設定
             LineChart.Size = new System.Drawing.Size(550, 236);
             LineChart.Text = "chart1";
+            ((System.ComponentModel.ISupportInitialize)(LineChart)).EndInit();
         }
 
         /// <summary>
         /// Rounds an axis maximum to a readable value. For example, 123456 has 4 as its exponent
-        /// minus one, and becomes 12 × 10^4 = 120000. Values below 1000 are only floored, e.g.
-        /// 987.6 becomes 987.
+        /// minus one, and becomes 12 × 10^4 = 120000. Values from 1 to below 10000 are only
+        /// floored, e.g. 987.6 becomes 987; values below 1 are kept, so the axis does not end at 0.
         /// </summary>
         private double getGoodMaxValue(double v)
         {
@@ -307,7 +308,7 @@ namespace IFASCalibrator
             {
                 result = double.Parse(result.ToString().Substring(0, 2)) * Math.Pow(10, subscriptLenght);
             }
-            else
+            else if (result >= 1)
             {
                 result = Math.Floor(result);
             }

@@ -98,6 +98,7 @@ namespace IFASCalibrator
             {
                 Console.WriteLine(e.Message);
                 logger.Fatal(e, "誤差データ読み込みエラー");
+                throw;
             }
 
             double max_value_by_calc = this.getGoodMaxValue(max_value);
@@ -144,6 +145,7 @@ namespace IFASCalibrator
 
             LineChart.Size = new System.Drawing.Size(550, 236);
             LineChart.Text = "chart1";
+            ((System.ComponentModel.ISupportInitialize)(this.LineChart)).EndInit();
         }
 
         /// <summary>

@@ -101,6 +101,11 @@ namespace IFASCalibrator.Tests
             Assert.Equal(AxisType.Secondary, rain.YAxisType);
             Assert.True(hydrograph.LineChart.ChartAreas[0].AxisY2.IsReversed);
             Assert.Equal(20, hydrograph.LineChart.ChartAreas[0].AxisY2.Maximum);
+            // An empty rain file gives the same rain axis as rain that is always zero.
+            string observedFile = Path.Combine(cpc.ResultFolderPath, Constants.ObservedDischargeFileName), emptyRain = Path.GetTempFileName();
+            Assert.Equal(20, new LinechartDischargeClass(observedFile, Path.Combine(cpc.RVKFolder, "1.dat"), 0, emptyRain).LineChart.ChartAreas[0].AxisY2.Maximum);
+            // A data file that cannot be read is reported as such, not as a missing trial.
+            Assert.Throws<FileNotFoundException>(() => new LinechartErrorClass(cpc.DataFilePath + ".missing", 2, cpc.EvaluationFunction, 2));
 
             Ui.Do(() => Ui.Field<ToolStripMenuItem>(rvf, "optionToolStripMenuItem").PerformClick(), dialog =>
             {
