@@ -89,10 +89,14 @@ namespace IFASCalibrator
                             if (DR_data[Xsub + nX * Ysub] == d[j])
                             {
                                 //見つけたセルを探索領域に加える
-                                FOUND_NUM++;
                                 // The start cell's own rain is never added; only upstream cells
-                                // count toward the sum and the divisor.
-                                ARUS += Rain_data[Xsub + nX * Ysub];
+                                // count toward the sum and the divisor, and a no-data rain cell
+                                // counts toward neither, though the search goes on through it.
+                                if ((float)Rain_data[Xsub + nX * Ysub] != NodataValue)
+                                {
+                                    FOUND_NUM++;
+                                    ARUS += Rain_data[Xsub + nX * Ysub];
+                                }
 
                                 Xnew.Add(Xsub);
                                 Ynew.Add(Ysub);
@@ -102,8 +106,8 @@ namespace IFASCalibrator
                 }//探索ループ終了
             }
 
-            // A cell with no upstream neighbours (a ridge or a grid edge) gives 0 rather than
-            // dividing by zero.
+            // A cell with no upstream neighbours (a ridge or a grid edge), or only no-data ones,
+            // gives 0 rather than dividing by zero.
             if (FOUND_NUM > 0)
             {
 

@@ -153,6 +153,10 @@ namespace IFASCalibrator.Tests
             Assert.Equal((3 + 0 + 1 + 2 + 10 + 11 + 12) / 7.0, new AverageRainOfUpstream(3, 1, flow, rain).ARUS, 10);
             Assert.Equal(Enumerable.Range(0, 15).Select(i => i % 4 + 10 * (i / 4)).Average(), new AverageRainOfUpstream(3, 3, flow, rain).ARUS, 10);
             Assert.Equal(0, new AverageRainOfUpstream(0, 2, flow, rain).ARUS);
+
+            // A no-data cell (1, 1) is left out of the sum and the count; (0, 1) above it still counts.
+            File.WriteAllLines(rain, File.ReadAllLines(rain).Select((line, i) => i == 7 ? "10 -9999 12 13" : line));
+            Assert.Equal((3 + 0 + 1 + 2 + 10 + 12) / 6.0, new AverageRainOfUpstream(3, 1, flow, rain).ARUS, 10);
         }
 
         [Fact]
