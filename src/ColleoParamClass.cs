@@ -109,12 +109,13 @@ namespace IFASCalibrator
             try
             {
                 XmlSerializer serializer = new XmlSerializer(typeof(ColleoParamClass));
-                // The writer is closed only on success; after an exception the file can stay open
-                // until collected.
-                StreamWriter sw = new StreamWriter(path, false, new System.Text.UTF8Encoding(false));
-                serializer.Serialize(sw, cpc);
-                sw.Close();
-                return true;
+                // The writer is closed on failure too, so the file is not left open.
+                using (StreamWriter sw = new StreamWriter(path, false, new System.Text.UTF8Encoding(false)))
+                {
+                    serializer.Serialize(sw, cpc);
+                    sw.Close();
+                    return true;
+                }
             }
             catch
             {
@@ -131,11 +132,12 @@ namespace IFASCalibrator
             try
             {
                 XmlSerializer serializer = new XmlSerializer(typeof(ColleoParamClass));
-                StreamReader sr = new StreamReader(path, new System.Text.UTF8Encoding(false));
-
-                ColleoParamClass cpc = (ColleoParamClass)serializer.Deserialize(sr);
-                sr.Close();
-                return cpc;
+                using (StreamReader sr = new StreamReader(path, new System.Text.UTF8Encoding(false)))
+                {
+                    ColleoParamClass cpc = (ColleoParamClass)serializer.Deserialize(sr);
+                    sr.Close();
+                    return cpc;
+                }
             }
             catch
             {

@@ -117,7 +117,8 @@ namespace IFASCalibrator
         //誤差をグラフに表示
         private void LinecharError(string dataFilePath, int trial=0)
         {
-            // The previous chart is removed first so that only one chart fills the panel.
+            // The previous chart is disposed and removed first so that only one chart fills the panel.
+            foreach (Control c in panel1.Controls.Cast<Control>().ToArray()) c.Dispose();
             panel1.Controls.Clear();
 
             if (File.Exists(dataFilePath))
@@ -145,6 +146,7 @@ namespace IFASCalibrator
         //流量をグラフに表示
         private void LinecharDischarge(string ms_rvk, string simuout)
         {
+            foreach (Control c in panel1.Controls.Cast<Control>().ToArray()) c.Dispose();
             panel1.Controls.Clear();
             if (File.Exists(ms_rvk) && File.Exists(simuout))
             {
@@ -366,6 +368,7 @@ namespace IFASCalibrator
                     {
                         lineChartError.SetAxisY(gf.MaxValue, gf.MinValue);
                     }
+                    gf.Dispose();
                 }
                 else if (chkDischarge.Checked && lineChartDischarge != null)
                 {
@@ -374,6 +377,7 @@ namespace IFASCalibrator
                     {
                         lineChartDischarge.SetAxisY(gf.MaxValue, gf.MinValue);
                     }
+                    gf.Dispose();
                 }
 
 
