@@ -166,7 +166,7 @@ namespace IFASCalibrator {
             this.gridParamAquifer.Size = new System.Drawing.Size(561, 352);
             this.gridParamAquifer.TabIndex = 1002;
             this.gridParamAquifer.CellValueChanged += new System.Windows.Forms.DataGridViewCellEventHandler(this.gridParamAquifer_CellValueChanged);
-            this.gridParamAquifer.CurrentCellDirtyStateChanged += new System.EventHandler(this.gridParamAquifer_CellValueChanged);
+            this.gridParamAquifer.CurrentCellDirtyStateChanged += new System.EventHandler(this.gridParamAquifer_CurrentCellDirtyStateChanged);
             // 
             // tabPage3
             // 
@@ -195,7 +195,7 @@ namespace IFASCalibrator {
             this.gridParamRiver.Size = new System.Drawing.Size(561, 352);
             this.gridParamRiver.TabIndex = 1002;
             this.gridParamRiver.CellValueChanged += new System.Windows.Forms.DataGridViewCellEventHandler(this.gridParamRiver_CellValueChanged);
-            this.gridParamRiver.CurrentCellDirtyStateChanged += new System.EventHandler(this.gridParamRiver_CellValueChanged);
+            this.gridParamRiver.CurrentCellDirtyStateChanged += new System.EventHandler(this.gridParamRiver_CurrentCellDirtyStateChanged);
             // 
             // button1
             // 

@@ -41,7 +41,7 @@ namespace IFASCalibrator
             // The combo lists the parameter group keys, and selecting index 0 raises
             // SelectedIndexChanged, which builds all three grids.
             comboSelectParam.Items.AddRange(Parameters.Parameters.Keys.ToArray());
-            comboSelectParam.SelectedIndex = ( 0 );
+            comboSelectParam.SelectedIndex = 0;
         }
 
         /// <summary>
@@ -181,7 +181,7 @@ namespace IFASCalibrator
                 data[e.RowIndex].Enable = Boolean.Parse(tmpDataTable.Rows[e.RowIndex][2].ToString());
                 // When the parameter's "_Log_Scale" setting is false, the Log Scale cell holds null,
                 // so the value is forced to false instead of being parsed.
-                if ((Boolean)Calibration.Default[(string)data[e.RowIndex].Name + "_Log_Scale"])
+                if ((Boolean)Calibration.Default[data[e.RowIndex].Name + "_Log_Scale"])
                     data[e.RowIndex].LogScale = Boolean.Parse(tmpDataTable.Rows[e.RowIndex][3].ToString());
                 else
                     data[e.RowIndex].LogScale = false;
@@ -467,11 +467,11 @@ namespace IFASCalibrator
 
         #endregion
 
-        #region gridParamGroundWater
+        #region gridParamAquifer
         /// <summary>
         /// Does the same immediate commit of Enable edits for the Aquifer grid.
         /// </summary>
-        private void gridParamAquifer_CellValueChanged(object sender, EventArgs e) {
+        private void gridParamAquifer_CurrentCellDirtyStateChanged(object sender, EventArgs e) {
             try {
                 DataGridView dgv = (DataGridView)sender;
                 if (dgv.SelectedCells[0].ColumnIndex == 2) {
@@ -489,7 +489,7 @@ namespace IFASCalibrator
         /// <summary>
         /// Does the same immediate commit of Enable edits for the River Course grid.
         /// </summary>
-        private void gridParamRiver_CellValueChanged(object sender, EventArgs e) {
+        private void gridParamRiver_CurrentCellDirtyStateChanged(object sender, EventArgs e) {
             try {
                 DataGridView dgv = (DataGridView)sender;
                 if (dgv.SelectedCells[0].ColumnIndex == 2) {
