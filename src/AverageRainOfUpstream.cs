@@ -84,7 +84,6 @@ namespace IFASCalibrator
                         {
                             // The grid is stored row by row from the top, so cell (Xsub, Ysub)
                             // sits at Xsub + nX * Ysub; for nX = 100, cell (3, 2) is index 203.
-                            int a = DR_data[Xsub + nX * Ysub];//データアクセス用
                             //もしセルDR1と同じ方向向に流れてきていたら
                             if (DR_data[Xsub + nX * Ysub] == d[j])
                             {

@@ -143,7 +143,7 @@ namespace IFASCalibrator
             // The observed series is numbered after all simulated ones and marked with ResultIndex
             // -1.
             bean.Index = hydroList.Count + beans.Count+1;
-            bean.ResultIndex = -1; ;
+            bean.ResultIndex = -1;
             // The observed file has no header line, unlike the output files, so its length can
             // differ from dateList by one.
             bean.Discharge = new double[lines.Length];

@@ -321,15 +321,15 @@ namespace IFASCalibrator.DataAnalysis
             // heights.
             for (int j = 0; j < Data_NUM; j++)
             {
-                List<double> yyy = new List<double>();
+                List<double> normalizedValues = new List<double>();
                 for (i = 1; i <= Para_NUM; i++)
                 {
                     double v;
                     string input = "param_u" + i.ToString();
                     v = chart.Series[input].Points[j].YValues[0];
-                    yyy.Add(v);
+                    normalizedValues.Add(v);
                 }
-                Paras.Add(yyy);
+                Paras.Add(normalizedValues);
             }
 
 
@@ -425,7 +425,6 @@ namespace IFASCalibrator.DataAnalysis
 
         private void chart_MouseMove(object sender, MouseEventArgs e)
         {
-            HitTestResult result1 = chart.HitTest(e.X, e.Y);
             if (ONmouse_Index > 0)
             {
                 foreach (DataPoint point in chart.Series[0].Points)
