@@ -49,10 +49,10 @@ namespace IFASCalibrator
         {
             try
             {
-                dataFilePath = Path.Combine(resultFolder, "datafile.txt");
-                rvkFolder = Path.Combine(resultFolder, "rvk_out");
-                msRvkFilePath = Path.Combine(resultFolder, "ms-rvkout.dat");
-                colleoParamFilePath = Path.Combine(resultFolder, "IFASCalibrationParam.xml");
+                dataFilePath = Path.Combine(resultFolder, Constants.DataFileName);
+                rvkFolder = Path.Combine(resultFolder, Constants.RvkOutFolderName);
+                msRvkFilePath = Path.Combine(resultFolder, Constants.MsRvkOutFile);
+                colleoParamFilePath = Path.Combine(resultFolder, Constants.ColleoParamFileName);
 
                 colleoParam = ColleoParamClass.LoadColleoParam(colleoParamFilePath);
 
@@ -154,7 +154,7 @@ namespace IFASCalibrator
                 // missing file passes null so the chart is drawn without rain.
                 string rainFile = colleoParam.TargetPointList[targetIndex].Col
                 + "_" + colleoParam.TargetPointList[targetIndex].Row + ".csv";
-                string rain = Path.Combine(colleoParam.ResultFolderPath, "RAIN", rainFile);
+                string rain = Path.Combine(colleoParam.ResultFolderPath, Constants.RainSeriesFolder, rainFile);
                 if (!File.Exists(rain))
                     rain = null;
 
@@ -255,7 +255,7 @@ namespace IFASCalibrator
             {
                 string simuout = Path.Combine(rvkFolder, num + ".dat");
                 LinecharDischarge(
-                    Path.Combine(colleoParam.ResultFolderPath, "ObservedDischarge.txt")
+                    Path.Combine(colleoParam.ResultFolderPath, Constants.ObservedDischargeFileName)
                     ,simuout);
             }
 
